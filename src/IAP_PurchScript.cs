@@ -29,6 +29,7 @@ public class IAP_PurchScript : MonoBehaviour {
 	
 	void Start()
 	{
+		SoomlaStore.Initialize(new GoldCoinsAssets());
 		StoreEvents.OnMarketPurchase += onMarketPurchase;
 		
 	}
@@ -36,6 +37,10 @@ public class IAP_PurchScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 				
+	}
+
+	void OnDestroy () {
+		StoreEvents.OnMarketPurchase -= onMarketPurchase;
 	}
 		
 	#endregion

@@ -84,6 +84,9 @@ public class TopStyleScript : MonoBehaviour {
 		if (GUI.Button (new Rect (0, 0, lvlWdth, lvlHght), string.Empty, TopSkin.customStyles [4])) {
 			chkdisp = hintPop.hint_inst.chkppdisp ();
 			chkdispcns =	CoinsScript.coins_inst.chkppdisp ();
+			if (Application.loadedLevel == 2) {
+				chktutSh = TutorialScript.tut_inst.ChkTutShw ();
+			}
 			if (chkdisp == 0 && chkdispcns == 0 && chkGmeClmp == 0 && chktutSh == 0) {
 				Application.LoadLevel (1);
 			}
