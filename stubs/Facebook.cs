@@ -5,7 +5,7 @@ using UnityEngine;
 public delegate void InitDelegate ();
 public delegate void FacebookDelegate (FBResult result);
 
-public class FBResult { public string Text = string.Empty; public string Error; }
+public class FBResult { public string Text = string.Empty; }
 
 public static class FB {
 	public static bool IsInitialized { get; private set; }

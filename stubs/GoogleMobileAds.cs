@@ -6,7 +6,7 @@ using UnityEngine;
 namespace GoogleMobileAds.Api {
 
 	public class AdSize { public static readonly AdSize SmartBanner = new AdSize (); }
-	public enum AdPosition { Top, Bottom }
+	public enum AdPosition { Bottom }
 
 	public class AdRequest {
 		public class Builder { public AdRequest Build () { return new AdRequest (); } }

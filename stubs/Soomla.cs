@@ -8,15 +8,13 @@ using UnityEngine;
 namespace Soomla.Store {
 
 	public class PurchasableVirtualItem {
-		public string Name, Description, ItemId;
-		public PurchasableVirtualItem (string name, string description, string itemId) { Name = name; Description = description; ItemId = itemId; }
+		public string ItemId;
+		public PurchasableVirtualItem (string itemId) { ItemId = itemId; }
 	}
 
 	public class VirtualCurrencyPack : PurchasableVirtualItem {
 		public int CurrencyAmount;
-		public string CurrencyItemId;
-		public VirtualCurrencyPack (string name, string description, string itemId, int currencyAmount, string currencyItemId)
-			: base (name, description, itemId) { CurrencyAmount = currencyAmount; CurrencyItemId = currencyItemId; }
+		public VirtualCurrencyPack (string itemId, int currencyAmount) : base (itemId) { CurrencyAmount = currencyAmount; }
 	}
 
 	public interface IStoreAssets { VirtualCurrencyPack[] GetCurrencyPacks (); }

@@ -139,10 +139,10 @@ namespace UnityEngine {
 	public class AudioClip : Object { }
 	public class GUIStyle { public string name = string.Empty; public int fontSize; public FontStyle fontStyle; }
 	public class GUISkin : Object { public GUIStyle[] customStyles = new GUIStyle[0]; }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum FontStyle { Normal, Bold }
+	public enum ScaleMode { ScaleToFit }
 	public enum KeyCode { Escape }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began }
 	public struct Touch { public Vector2 position; public TouchPhase phase; }
 
 	public struct Vector2 {
@@ -153,10 +153,8 @@ namespace UnityEngine {
 	public struct Vector3 {
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3 (float x, float y) : this (x, y, 0f) { }
-		public override string ToString () { return "(" + x.ToString ("0.00") + ", " + y.ToString ("0.00") + ", " + z.ToString ("0.00") + ")"; }
 	}
-	public struct Quaternion { public float x, y, z, w; public static Quaternion identity { get { Quaternion q = new Quaternion (); q.w = 1f; return q; } } }
+	public struct Quaternion { public static Quaternion identity { get { return new Quaternion (); } } }
 	public struct Rect {
 		public float x, y, width, height;
 		public Rect (float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
@@ -165,14 +163,12 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public static int Abs (int v) { return Math.Abs (v); }
-		public static float Abs (float v) { return Math.Abs (v); }
 		public static float Floor (float v) { return (float)Math.Floor (v); }
 	}
 	public static class Random {
 		static System.Random rnd = new System.Random (1);
 		public static int seed { set { rnd = new System.Random (value); } }
 		public static int Range (int min, int max) { return max <= min ? min : rnd.Next (min, max); }
-		public static float Range (float min, float max) { return min + (float)rnd.NextDouble () * (max - min); }
 	}
 	public static class Time { public static float realtimeSinceStartup { get { return Engine.time; } } }
 	public static class Screen {
@@ -254,7 +250,7 @@ namespace UnityEngine {
 		}
 
 		public static List<Action> scenes = new List<Action> ();
-		public static float step = 0.05f;
+		const float step = 0.05f;
 		public static Action<string> output = Console.WriteLine;
 		public static bool quit;
 		public static List<Drawn> drawn = new List<Drawn> ();
