@@ -100,7 +100,8 @@ public static class Scenes {
 		}
 		string ans = Answers[lvl - 1];
 		GameObject mid = Background ();
-		mid.transform.GetChild (0).gameObject.GetComponent<SpriteRenderer> ().sprite = Sprite ("normal", 6.4f, 10f);
+		Sprite[] bg = {Sprite ("normal", 6.4f, 10f), Sprite ("wrong", 6.4f, 10f), Sprite ("correct", 6.4f, 10f)};
+		mid.transform.GetChild (0).gameObject.GetComponent<SpriteRenderer> ().sprite = bg[0];
 		GameObject slots = Child (mid, "emptyHld", 0f, 0f, 1f);
 		for (int i = 0; i < ans.Length; i++)
 			Child (slots, "slot" + i, (i - (ans.Length - 1) / 2f) * 0.7f, -1.2f, 0.6f).AddComponent<SpriteRenderer> ();
@@ -135,7 +136,7 @@ public static class Scenes {
 		ltrs.hintPrf = hint;
 		ltrs.fbPrf = fb;
 		Add<hintPop> (main);
-		Add<AlterBG> (main).bgSprite = new Sprite[] {Sprite ("normal", 6.4f, 10f), Sprite ("wrong", 6.4f, 10f), Sprite ("correct", 6.4f, 10f)};
+		Add<AlterBG> (main).bgSprite = bg;
 		Add<IAP_PurchScript> (main);
 		Add<LevelsExtrapp> (main);
 		Add<UntAdScript> (main);
