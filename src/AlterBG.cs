@@ -110,6 +110,10 @@ public class AlterBG : MonoBehaviour {
 		FlshIndc = t_FlshIndc;
 	}
 	
+	void OnDestroy () {
+		DstryAdBnr ();
+	}
+	
 	public void DstryAdBnr() {
 		if (bannerView != null) {
 			bannerView.Destroy();

@@ -68,10 +68,15 @@ public class ScreensTests : GameTest {
 		Engine.Wait (1f);
 		Press ("PopupSkin[11]");
 		Assert.Contains ("banner: destroy", log);
-		log.Clear ();
-		Load (1);
+		Level (4);
 		Engine.Frame ();
-		Assert.Contains ("banner: destroy", log);
+		Assert.Contains ("banner: show", log);
+		log.Clear ();
+		Engine.Key ("escape");
+		Assert.Equal (1, Application.loadedLevel);
+		Engine.Frame ();
+		int gone = log.IndexOf ("banner: destroy");
+		Assert.InRange (gone, 0, log.IndexOf ("-- scene 1"));
 		Assert.DoesNotContain ("banner: show", log);
 	}
 
