@@ -11,6 +11,10 @@ public abstract class GameTest {
 	protected List<string> log = new List<string> ();
 
 	protected GameTest () {
+		// The last test's scene closes unheard, as the app does, and this one starts at the splash.
+		Scenes.Register ();
+		Engine.output = delegate { };
+		Engine.Load (0);
 		Engine.output = log.Add;
 		Engine.quit = false;
 		PlayerPrefs.DeleteAll ();
@@ -18,7 +22,6 @@ public abstract class GameTest {
 		FB.Logout ();
 		Screen.SetResolution (320, 480, false);
 		UnityEngine.Random.seed = 1;
-		Scenes.Register ();
 	}
 
 	protected static void Load (int scene) { Engine.Load (scene); Engine.Frame (); }
