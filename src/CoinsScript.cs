@@ -464,15 +464,14 @@ public class CoinsScript : MonoBehaviour {
 		private void strtSvs ()
 		{
 			
-			// Stamp is day-of-month followed by hour as digits, e.g. day 7 hour 14 gives "714", 23
-			// hour 5 gives "235". It is not a monotonic clock, so the difference test below is
-			// only approximate across day boundaries.
-			string todMon = DateTime.Now.Day.ToString()+DateTime.Now.Hour.ToString();
+			// Stamp is the count of whole hours of the local clock, so the difference below is in
+			// hours, across day boundaries too.
+			string todMon = (DateTime.Now.Ticks / TimeSpan.TicksPerHour).ToString();
 			WtchVid = getSvdData("WtchVid",3);
 			WtchDur = getSvdData("WtchDur",0);
 			
 			// The allowance of 3 refills only after it hit 0 and the stamp has moved by more than
-			// 2.
+			// 2 hours.
 			if(WtchVid == 0 && Mathf.Abs(Int32.Parse(todMon) - WtchDur) > 2)
 			{
 				WtchVid = setSVDa("WtchVid",3);
@@ -538,7 +537,7 @@ public class CoinsScript : MonoBehaviour {
 			if (WtchVid == 0) 
 				{
 
-					string todMon = DateTime.Now.Day.ToString()+DateTime.Now.Hour.ToString();
+					string todMon = (DateTime.Now.Ticks / TimeSpan.TicksPerHour).ToString();
 
 					WtchDur = setSVDa("WtchDur",Int32.Parse(todMon));
 				}

@@ -278,7 +278,7 @@ public class FreeCoinsScript : MonoBehaviour {
 
 	void strtSvs(){
 			
-		string mnt = DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString();
+		string mnt = (DateTime.Now.Ticks / TimeSpan.TicksPerHour).ToString();
 		
 		WtchVid = getSvdData ("WtchVid",3);
 		WtchDur = getSvdData ("WtchDur",0);
@@ -303,7 +303,7 @@ public class FreeCoinsScript : MonoBehaviour {
 		
 		if ( WtchVid == 0) {
 				
-			string mnt = DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString();
+			string mnt = (DateTime.Now.Ticks / TimeSpan.TicksPerHour).ToString();
 			WtchDur = setSVDa ("WtchDur",int.Parse(mnt));
 			
 		}

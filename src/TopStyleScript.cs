@@ -167,8 +167,7 @@ public class TopStyleScript : MonoBehaviour {
 			coCat = 2;
 		} else if (coNum < 10000) {
 			coCat = 3;
-		} else if (coNum < 100000) {
-			// At 100000 or more no branch matches and coCat keeps its previous value.
+		} else {
 			coCat = 4;
 		}
 

@@ -92,7 +92,7 @@ public class TutorialScript : MonoBehaviour {
 			float msgLf = alpLf + convScale (10f, scWdthr);
 			int txtSize = (int)convScale (22f, scWdthr);
 			TutorialSkin.customStyles [5].fontSize = txtSize;
-			GUI.Label (new Rect (msgLf, msgTp, msgHght, msgWdth), MsgStr, TutorialSkin.customStyles [5]);
+			GUI.Label (new Rect (msgLf, msgTp, msgWdth, msgHght), MsgStr, TutorialSkin.customStyles [5]);
 
 			// Four thin boxes draw a 3-unit border: top, bottom at chngHght below, left, then
 			// right edge at width minus 3.

@@ -74,9 +74,8 @@ public class WelcomeScript : MonoBehaviour {
 			chkdisp = FreeCoinsScript.frCoins_inst.chkppdisp ();
 			chkdispcns =	CoinsScript.coins_inst.chkppdisp ();
 			if (chkdisp == 0 && chkdispcns == 0) {
-				// Label button loads lvlVal without the +1 unless the background button already
-				// incremented it the same frame.
-				Application.LoadLevel (lvlVal);
+				// Label button loads the same scene as the background button, lvlVal+1.
+				Application.LoadLevel (lvlVal + 1);
 			}
 		}
 
@@ -137,8 +136,8 @@ public class WelcomeScript : MonoBehaviour {
 		
 		lblPosTy = convScale (10f, scHghtr);
 		lblWdth = convScale (35f, scWdthr);
-		// Uses the height ratio for an x position; the button is square with side lblWdth.
-		btnPosTx = convScale (10f, scHghtr);
+		// The button is square with side lblWdth.
+		btnPosTx = convScale (10f, scWdthr);
 		// Persisted vol=1 forces the alternate icon each frame; styles 6 and 7 are the two sound
 		// states.
 		if (sndVal == 1) {

@@ -49,10 +49,13 @@ public class CoinsTests : GameTest {
 	}
 
 	[Fact]
-	public void Video_allowance_refills_only_once_the_day_and_hour_stamp_moved_by_more_than_2 () {
-		int now = int.Parse (DateTime.Now.Day.ToString () + DateTime.Now.Hour.ToString ());
+	public void Video_allowance_refills_only_more_than_2_hours_after_it_ran_out () {
+		int now = (int)(DateTime.Now.Ticks / TimeSpan.TicksPerHour);
 		PlayerPrefs.SetInt ("WtchVid", 0);
-		PlayerPrefs.SetInt ("WtchDur", now);
+		PlayerPrefs.SetInt ("WtchDur", now - 1);
+		Load (1);
+		Open (FreeCoins, 1);
+		Assert.False (Has ("FreeCoinsSkin[2]"));
 		Level (2);
 		Open ("TopSkin[0]");
 		Assert.False (Has ("CoinsSkin[10]"));

@@ -172,7 +172,7 @@ public class LevelTests : GameTest {
 	[Fact]
 	public void Tutorial_spells_facebook_then_its_two_steps_end_in_real_play_and_it_blocks_taps_and_shop () {
 		Load (2);
-		Assert.True (Shows ("Enter <b>the name</b> of\nthe app logo here"));
+		Assert.Contains (Engine.drawn, d => d.text == "Enter <b>the name</b> of\nthe app logo here" && d.rect.width == 180f && d.rect.height == 55f);
 		Tap ("f");
 		Tap ("hint");
 		Press ("TopSkin[0]");
