@@ -52,8 +52,8 @@ public class ExtraPpScript : MonoBehaviour {
 			
 			float pp_hgt=290f;
 			
-			float scrWdt=(float)Screen.width;
-			float scrHgt=(float)Screen.height;
+			float scrWdt=Screen.width;
+			float scrHgt=Screen.height;
 			
 			// Layout is written for a 320x480 screen and scaled per axis. On 640x960 both factors
 			// are 2, so the 270-wide popup becomes 540.
@@ -64,7 +64,7 @@ public class ExtraPpScript : MonoBehaviour {
 			float ppYpoz=convScale(25f, conFctX);
 			
 			float ppWidth=convScale(270f, conFctX);
-			float ppHgt=convScale((float)pp_hgt, conFctY);
+			float ppHgt=convScale(pp_hgt, conFctY);
 			
 			// Slides the popup down by 50 per OnGUI call, which runs more than once per frame.
 			// From -480 it reaches 70 after 11 steps, then snaps back to 50.
@@ -76,12 +76,12 @@ public class ExtraPpScript : MonoBehaviour {
 			}
 			if(ppType==1) {
 				ppTit="Quit";
-				ppHgt=convScale((float)225, conFctY);
+				ppHgt=convScale(225, conFctY);
 			}
 			else if(ppType==2) {
 				titSize=43;
 				ppTit="Video";
-				ppHgt=convScale((float)295, conFctY);
+				ppHgt=convScale(295, conFctY);
 			}
 			
 			// The dimming overlay is drawn outside the group, so it stays still while the popup
@@ -91,10 +91,10 @@ public class ExtraPpScript : MonoBehaviour {
 			//popUp background
 			GUI.Box(new Rect(ppXpoz, ppYpoz, ppWidth, ppHgt), string.Empty, PopupSkin.customStyles[1]);
 			//popUp bar
-			float popUpBarHgt=convScale((float)50, conFctY);
+			float popUpBarHgt=convScale(50, conFctY);
 			GUI.Box(new Rect(ppXpoz, ppXpoz, ppWidth, popUpBarHgt), string.Empty, PopupSkin.customStyles[2]);
 			//popUp title
-			int titleSize=(int)convScale((float)titSize, conFctY);
+			int titleSize=(int)convScale(titSize, conFctY);
 			
 			// The shared skin style is changed, so its size is set again on every call before the
 			// title is drawn.
@@ -102,8 +102,8 @@ public class ExtraPpScript : MonoBehaviour {
 			
 			float ppTitleXpoz=ppXpoz+convScale(10, conFctX);
 			float ppTitleYpoz=ppXpoz+convScale(10, conFctX);
-			float ppTitleWidth=convScale((float)40, conFctX);
-			float ppTitleHgt=convScale((float)30, conFctY);
+			float ppTitleWidth=convScale(40, conFctX);
+			float ppTitleHgt=convScale(30, conFctY);
 			
 			GUI.Label(new Rect(ppTitleXpoz, ppTitleYpoz, ppTitleWidth, ppTitleHgt), ppTit, PopupSkin.customStyles[3]);
 			
@@ -118,84 +118,84 @@ public class ExtraPpScript : MonoBehaviour {
 			float ppTextWidth=0f;
 			float ppTextHgt=0f;
 			
-			ppTextWidth=convScale((float)36, conFctX);
-			ppTextHgt=convScale((float)40, conFctX);
+			ppTextWidth=convScale(36, conFctX);
+			ppTextHgt=convScale(40, conFctX);
 			
 			// From here popUpBarHgt is reused as the y position of the body rows.
-			popUpBarHgt=convScale((float)95, conFctY);
+			popUpBarHgt=convScale(95, conFctY);
 			
 			if(ppType==1) {
-				titleSize=(int)convScale((float)25, conFctX);
+				titleSize=(int)convScale(25, conFctX);
 				ExtraSkin.customStyles[1].fontSize=titleSize;
 				ExtraSkin.customStyles[1].fontStyle=FontStyle.Bold;
 				GUI.Label(new Rect(ppTitleXpoz, popUpBarHgt, ppTextWidth, ppTextHgt), "Are you sure you want\nto quit?", ExtraSkin.customStyles[1]);
-				ppTextWidth=convScale((float)110, conFctX);
-				ppTextHgt=convScale((float)33, conFctX);
+				ppTextWidth=convScale(110, conFctX);
+				ppTextHgt=convScale(33, conFctX);
 				
-				popUpBarHgt=convScale((float)190, conFctY);
+				popUpBarHgt=convScale(190, conFctY);
 				if(GUI.Button(new Rect(ppTitleXpoz, popUpBarHgt, ppTextWidth, ppTextHgt),string.Empty, ExtraSkin.customStyles[2])) {
 					Application.Quit();
 				}
-				if(GUI.Button(new Rect(ppTitleXpoz+convScale((float)130, conFctX), popUpBarHgt, ppTextWidth, ppTextHgt), string.Empty, ExtraSkin.customStyles[2])) {
+				if(GUI.Button(new Rect(ppTitleXpoz+convScale(130, conFctX), popUpBarHgt, ppTextWidth, ppTextHgt), string.Empty, ExtraSkin.customStyles[2])) {
 					ShowExtraPP=0;
 				}
 				
-				ppTextWidth=convScale((float)35, conFctX);
-				ppTextHgt=convScale((float)16, conFctX);
-				popUpBarHgt+=convScale((float)7, conFctY);
-				ppTitleXpoz+=convScale((float)36, conFctX);
+				ppTextWidth=convScale(35, conFctX);
+				ppTextHgt=convScale(16, conFctX);
+				popUpBarHgt+=convScale(7, conFctY);
+				ppTitleXpoz+=convScale(36, conFctX);
 				// Smaller buttons drawn over the large ones repeat the same quit and close
 				// actions.
 				if(GUI.Button(new Rect(ppTitleXpoz, popUpBarHgt, ppTextWidth, ppTextHgt), string.Empty, ExtraSkin.customStyles[4])) {
 					Application.Quit();
 				}
-				ppTextWidth=convScale((float)28, conFctX);
-				ppTextHgt=convScale((float)16, conFctX);
-				ppTitleXpoz+=convScale((float)135, conFctX);
+				ppTextWidth=convScale(28, conFctX);
+				ppTextHgt=convScale(16, conFctX);
+				ppTitleXpoz+=convScale(135, conFctX);
 				if(GUI.Button(new Rect(ppTitleXpoz, popUpBarHgt, ppTextWidth, ppTextHgt), string.Empty, ExtraSkin.customStyles[5])) {
 					ShowExtraPP=0;
 				}
 			}
 			else if(ppType==2) {
-				ppTextWidth=convScale((float)36, conFctX);
-				ppTextHgt=convScale((float)40, conFctX);
+				ppTextWidth=convScale(36, conFctX);
+				ppTextHgt=convScale(40, conFctX);
 				ppXpoz=convScale(155f, conFctX);
 				
-				popUpBarHgt=convScale((float)90, conFctY);
+				popUpBarHgt=convScale(90, conFctY);
 				
 				GUI.Label(new Rect(ppXpoz, popUpBarHgt, ppTextWidth, ppTextHgt), string.Empty, ExtraSkin.customStyles[0]);
 				
-				ppXpoz-=convScale((float)40, conFctX);
-				popUpBarHgt+=convScale((float)8, conFctY);
+				ppXpoz-=convScale(40, conFctX);
+				popUpBarHgt+=convScale(8, conFctY);
 				
-				titleSize=(int)convScale((float)30, conFctX);
+				titleSize=(int)convScale(30, conFctX);
 				ExtraSkin.customStyles[1].fontSize=titleSize;
 				ExtraSkin.customStyles[1].fontStyle=FontStyle.Bold;
 				GUI.Label(new Rect(ppXpoz, popUpBarHgt, ppTextWidth, ppTextHgt), "+5", ExtraSkin.customStyles[1]);
 				
-				titleSize=(int)convScale((float)22, conFctX);
+				titleSize=(int)convScale(22, conFctX);
 				ExtraSkin.customStyles[1].fontSize=titleSize;
-				popUpBarHgt+=convScale((float)50, conFctY);
+				popUpBarHgt+=convScale(50, conFctY);
 				ppXpoz=convScale(55f, conFctX);
 				GUI.Label(new Rect(ppXpoz, popUpBarHgt, ppTextWidth, ppTextHgt), "Added to Your Account", ExtraSkin.customStyles[1]);
 				
-				titleSize=(int)convScale((float)22, conFctX);
+				titleSize=(int)convScale(22, conFctX);
 				ExtraSkin.customStyles[1].fontSize=titleSize;
-				popUpBarHgt+=convScale((float)50, conFctY);
+				popUpBarHgt+=convScale(50, conFctY);
 				ppXpoz=convScale(55f, conFctX);
 				GUI.Label(new Rect(ppXpoz, popUpBarHgt, ppTextWidth, ppTextHgt), VidFr.ToString()+" videos left for today!", ExtraSkin.customStyles[1]);
 				if(VidFr>0) {
-					ppTextWidth=convScale((float)250, conFctX);
-					ppTextHgt=convScale((float)45, conFctX);
-					popUpBarHgt+=convScale((float)60, conFctY);
+					ppTextWidth=convScale(250, conFctX);
+					ppTextHgt=convScale(45, conFctX);
+					popUpBarHgt+=convScale(60, conFctY);
 					if(GUI.Button(new Rect(ppTitleXpoz, popUpBarHgt, ppTextWidth, ppTextHgt), string.Empty, ExtraSkin.customStyles[7])) {
 						// The popup is hidden before the next video is requested.
 						ShowExtraPP=0;
 						FreeCoinsScript.frCoins_inst.ShowAdcolVid();
 					}
-					ppTextWidth=convScale((float)116, conFctX);
-					ppTextHgt=convScale((float)16, conFctX);
-					popUpBarHgt+=convScale((float)13, conFctY);
+					ppTextWidth=convScale(116, conFctX);
+					ppTextHgt=convScale(16, conFctX);
+					popUpBarHgt+=convScale(13, conFctY);
 					if(GUI.Button(new Rect((scrWdt-ppTextWidth)/2f, popUpBarHgt, ppTextWidth, ppTextHgt), string.Empty, ExtraSkin.customStyles[6])) {
 						ShowExtraPP=0;
 						FreeCoinsScript.frCoins_inst.ShowAdcolVid();
@@ -219,7 +219,7 @@ public class ExtraPpScript : MonoBehaviour {
 	
 	public void ShowExtPP(int numTochn, int t_ppType, int tVidFr) {
 		// Each call restarts the slide from one screen height above the top.
-		anmPP=(float)-Screen.height;
+		anmPP=-Screen.height;
 		VidFr=tVidFr;
 		ppType=t_ppType;
 		ShowExtraPP=numTochn;

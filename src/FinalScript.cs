@@ -31,8 +31,8 @@ public class FinalScript : MonoBehaviour {
 	void OnGUI() {
 		GUI.depth=1;
 		
-		float scrWdt=(float)Screen.width;
-		float scrHgt=(float)Screen.height;
+		float scrWdt=Screen.width;
+		float scrHgt=Screen.height;
 		
 		// Uses the same 320x480 reference layout as the popups. Font sizes scale with width only.
 		float conFctX=scrWdt/320f;

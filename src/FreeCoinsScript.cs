@@ -250,7 +250,7 @@ public class FreeCoinsScript : MonoBehaviour {
 
 	public void ShowFrCoins(int numTochn){
 		
-		anmPP = -(int)Screen.height;
+		anmPP = -Screen.height;
 		ShowfrCoins = numTochn;
 		SoundWlc.sndwlc_ins.MakepopupSound();
 	}

@@ -222,7 +222,7 @@ public class IAP_PurchScript : MonoBehaviour {
 	
 	public void ShowDoPurch(int numTochn){
 		
-		anmPP = -(int)Screen.height;
+		anmPP = -Screen.height;
 		ShowPurchPP = numTochn;
 
 	}

@@ -25,15 +25,15 @@ public class LevelsExtrapp : MonoBehaviour {
 	void OnGUI() {
 		GUI.depth=1;
 		if(ShowLvlExtra==1) {
-			float scrWdt=(float)Screen.width;
-			float scrHgt=(float)Screen.height;
+			float scrWdt=Screen.width;
+			float scrHgt=Screen.height;
 			
 			float conFctX=scrWdt/320f;
 			float conFctY=scrHgt/480f;
 			
 			float ppXpoz=convScale(25f, conFctX);
 			float ppWidth=convScale(270f, conFctX);
-			float ppHgt=convScale((float)290, conFctY);
+			float ppHgt=convScale(290, conFctY);
 			
 			if(anmPP<50f) {
 				anmPP+=50f;
@@ -46,65 +46,65 @@ public class LevelsExtrapp : MonoBehaviour {
 			}
 			else if(ppType==2) {
 				ppTit="Video";
-				ppHgt=convScale((float)295, conFctY);
+				ppHgt=convScale(295, conFctY);
 			}
 			
 			GUI.Box(new Rect(0,0,scrWdt, scrHgt), string.Empty, PopupSkin.customStyles[0]);
 			GUI.BeginGroup(new Rect(0, anmPP, scrWdt, scrHgt));
 			GUI.Box(new Rect(ppXpoz, ppXpoz, ppWidth, ppHgt), string.Empty, PopupSkin.customStyles[1]);
-			float popUpBarHgt=convScale((float)50, conFctY);
+			float popUpBarHgt=convScale(50, conFctY);
 			GUI.Box(new Rect(ppXpoz, ppXpoz, ppWidth, popUpBarHgt), string.Empty, PopupSkin.customStyles[2]);
-			PopupSkin.customStyles[3].fontSize=(int)convScale((float)43, conFctY);
+			PopupSkin.customStyles[3].fontSize=(int)convScale(43, conFctY);
 			
 			float ppTitleXpoz=ppXpoz+convScale(10, conFctX);
-			GUI.Label(new Rect(ppTitleXpoz, ppTitleXpoz, convScale((float)40, conFctX), convScale((float)30, conFctY)), ppTit, PopupSkin.customStyles[3]);
+			GUI.Label(new Rect(ppTitleXpoz, ppTitleXpoz, convScale(40, conFctX), convScale(30, conFctY)), ppTit, PopupSkin.customStyles[3]);
 			
 			if(GUI.Button(new Rect(ppWidth+ppXpoz-popUpBarHgt, ppXpoz, popUpBarHgt, popUpBarHgt), string.Empty, PopupSkin.customStyles[4])) {
 				ShowLvlExtra=0;
 			}
 			
-			float ppTextWidth=convScale((float)36, conFctX);
-			float ppTextHgt=convScale((float)40, conFctX);
+			float ppTextWidth=convScale(36, conFctX);
+			float ppTextHgt=convScale(40, conFctX);
 			float ppTextXpoz=convScale(155f, conFctX);
 			
-			popUpBarHgt=convScale((float)90, conFctY);
+			popUpBarHgt=convScale(90, conFctY);
 			GUI.Label(new Rect(ppTextXpoz, popUpBarHgt, ppTextWidth, ppTextHgt), string.Empty, ExtraSkin.customStyles[0]);
 			
-			ppTextXpoz-=convScale((float)(ppVal<1000 ? 70 : 83), conFctX);
+			ppTextXpoz-=convScale(ppVal<1000 ? 70 : 83, conFctX);
 			if(ppType==2) {
 				ppTextXpoz=convScale(115f, conFctX);
 			}
-			popUpBarHgt+=convScale((float)8, conFctY);
-			ExtraSkin.customStyles[1].fontSize=(int)convScale((float)30, conFctX);
+			popUpBarHgt+=convScale(8, conFctY);
+			ExtraSkin.customStyles[1].fontSize=(int)convScale(30, conFctX);
 			ExtraSkin.customStyles[1].fontStyle=FontStyle.Bold;
 			GUI.Label(new Rect(ppTextXpoz, popUpBarHgt, ppTextWidth, ppTextHgt), ppType==2 ? "+5" : "+"+ppVal.ToString(), ExtraSkin.customStyles[1]);
 			
-			ExtraSkin.customStyles[1].fontSize=(int)convScale((float)22, conFctX);
-			popUpBarHgt+=convScale((float)50, conFctY);
+			ExtraSkin.customStyles[1].fontSize=(int)convScale(22, conFctX);
+			popUpBarHgt+=convScale(50, conFctY);
 			ppTextXpoz=convScale(55f, conFctX);
 			GUI.Label(new Rect(ppTextXpoz, popUpBarHgt, ppTextWidth, ppTextHgt), "Added to Your Account", ExtraSkin.customStyles[1]);
 			
 			if(ppType==1) {
-				ppTextWidth=convScale((float)133, conFctX);
-				ppTextHgt=convScale((float)40, conFctX);
-				popUpBarHgt=convScale((float)260, conFctY);
+				ppTextWidth=convScale(133, conFctX);
+				ppTextHgt=convScale(40, conFctX);
+				popUpBarHgt=convScale(260, conFctY);
 				if(GUI.Button(new Rect((scrWdt-ppTextWidth)/2f, popUpBarHgt, ppTextWidth, ppTextHgt), string.Empty, ExtraSkin.customStyles[2])) {
 					ShowLvlExtra=0;
 				}
-				ppTextWidth=convScale((float)52, conFctX);
-				ppTextHgt=convScale((float)15, conFctX);
-				popUpBarHgt+=convScale((float)10, conFctY);
+				ppTextWidth=convScale(52, conFctX);
+				ppTextHgt=convScale(15, conFctX);
+				popUpBarHgt+=convScale(10, conFctY);
 				if(GUI.Button(new Rect((scrWdt-ppTextWidth)/2f, popUpBarHgt, ppTextWidth, ppTextHgt), string.Empty, ExtraSkin.customStyles[3])) {
 					ShowLvlExtra=0;
 				}
 			}
 			else if(ppType==2) {
-				popUpBarHgt+=convScale((float)50, conFctY);
+				popUpBarHgt+=convScale(50, conFctY);
 				GUI.Label(new Rect(ppTextXpoz, popUpBarHgt, ppTextWidth, ppTextHgt), ppVal.ToString()+" videos left for today!", ExtraSkin.customStyles[1]);
 				if(ppVal>0) {
-					ppTextWidth=convScale((float)250, conFctX);
-					ppTextHgt=convScale((float)45, conFctX);
-					popUpBarHgt+=convScale((float)60, conFctY);
+					ppTextWidth=convScale(250, conFctX);
+					ppTextHgt=convScale(45, conFctX);
+					popUpBarHgt+=convScale(60, conFctY);
 					if(GUI.Button(new Rect(ppTitleXpoz, popUpBarHgt, ppTextWidth, ppTextHgt), string.Empty, ExtraSkin.customStyles[7])) {
 						ShowLvlExtra=0;
 						CoinsScript.coins_inst.ShowAdCVidi();
@@ -121,7 +121,7 @@ public class LevelsExtrapp : MonoBehaviour {
 	}
 	
 	public void ShowLvlExtPP(int numTochn, int t_ppType, int tPpVal) {
-		anmPP=(float)-Screen.height;
+		anmPP=-Screen.height;
 		ppVal=tPpVal;
 		ppType=t_ppType;
 		ShowLvlExtra=numTochn;

@@ -72,9 +72,8 @@ public class TopStyleScript : MonoBehaviour {
 		posTx = (scWdth - lvlWdth) / 2f;
 		int lvltxtSiz = (int)convScale (17f, scHghtr);
 		TopSkin.customStyles [3].fontSize = lvltxtSiz;
-		// Integer division runs before the float cast, so this groups every ten levels: levels
-		// 1-10 show "Level 1", 11-20 show "Level 2".
-		lvlNumr = (int)Mathf.Floor ((float)((lvlVal - 1) / 10)) + 1;
+		// Integer division groups every ten levels: levels 1-10 show "Level 1", 11-20 show "Level 2".
+		lvlNumr = (lvlVal - 1) / 10 + 1;
 		GUI.Label (new Rect (posTx, posTy, lvlWdth, lvlHght), "Level "+lvlNumr, TopSkin.customStyles [3]);
 		lvlHght = convScale (40f, scHghtr);
 		lvlWdth = lvlHght;
