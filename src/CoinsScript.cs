@@ -73,10 +73,9 @@ public class CoinsScript : MonoBehaviour {
 					// and leaves payment to the ad callbacks.
 					if (frType == 1) 
 						{
-							int tdata = 0;
 							// Marks the share as used so the share button never shows again, then
 							// pays 15 coins and reloads the saved state.
-							tdata = setSVDa(dlStr,dlVal);
+							setSVDa(dlStr,dlVal);
 							CoinsScript.coins_inst.chngCoinsNum(addedCoins,1);
 							addedCoins = 0;
 							frType = 0;
@@ -466,13 +465,13 @@ public class CoinsScript : MonoBehaviour {
 			
 			// Stamp is the count of whole hours of the local clock, so the difference below is in
 			// hours, across day boundaries too.
-			string todMon = (DateTime.Now.Ticks / TimeSpan.TicksPerHour).ToString();
+			int nowHrs = (int)(DateTime.Now.Ticks / TimeSpan.TicksPerHour);
 			WtchVid = getSvdData("WtchVid",3);
 			WtchDur = getSvdData("WtchDur",0);
 			
 			// The allowance of 3 refills only after it hit 0 and the stamp has moved by more than
 			// 2 hours.
-			if(WtchVid == 0 && Mathf.Abs(Int32.Parse(todMon) - WtchDur) > 2)
+			if(WtchVid == 0 && Mathf.Abs(nowHrs - WtchDur) > 2)
 			{
 				WtchVid = setSVDa("WtchVid",3);
 			}
@@ -537,9 +536,9 @@ public class CoinsScript : MonoBehaviour {
 			if (WtchVid == 0) 
 				{
 
-					string todMon = (DateTime.Now.Ticks / TimeSpan.TicksPerHour).ToString();
+					int nowHrs = (int)(DateTime.Now.Ticks / TimeSpan.TicksPerHour);
 
-					WtchDur = setSVDa("WtchDur",Int32.Parse(todMon));
+					WtchDur = setSVDa("WtchDur",nowHrs);
 				}
 			return WtchVid;
 		}

@@ -90,10 +90,6 @@ public class CorrectPop : MonoBehaviour {
 						GUI.BeginGroup (new Rect (anmPP, 0, scrW, scrH));
 						GUI.Box (new Rect (0, 0, scrW, scrH), string.Empty,CorrectSkin.customStyles[1]);
 						
-						float CrTop = 0;
-						// CrTop and CrBottom are computed but not read anywhere here.
-						float CrBottom = nrmDistShwn - convScale(FactPad,scaleH);
-						
 						GUI.Box (new Rect (0, 0,scrW, nrmDistShwn), string.Empty,CorrectSkin.customStyles[1]);
 						
 						int fntSz = (int)convScale(53,scaleW);

@@ -48,8 +48,6 @@ public class ExtraPpScript : MonoBehaviour {
 		// A higher depth draws behind GUI scripts that use depth 0.
 		GUI.depth=1;
 		if(ShowExtraPP==1) {
-			int curLevel=Application.loadedLevel;
-			
 			float pp_hgt=290f;
 			
 			float scrWdt=Screen.width;
@@ -111,9 +109,6 @@ public class ExtraPpScript : MonoBehaviour {
 			if(GUI.Button(new Rect(ppWidth+ppXpoz-popUpBarHgt, ppXpoz, popUpBarHgt, popUpBarHgt), string.Empty, PopupSkin.customStyles[4])) {
 				ShowExtraPP=0;
 			}
-			
-			float ppTextXpoz=0f;
-			float ppTextYpoz=0f;
 			
 			float ppTextWidth=0f;
 			float ppTextHgt=0f;

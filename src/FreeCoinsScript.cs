@@ -58,8 +58,7 @@ public class FreeCoinsScript : MonoBehaviour {
 			
 			if (frType == 1){
 				
-				int vl = 0;
-				vl = setSVDa(dlStr,dlVal);
+				setSVDa(dlStr,dlVal);
 				CoinsScript.coins_inst.chngCoinsNum(addedCoins,1);
 				addedCoins = 0;
 				frType = 0;
@@ -278,12 +277,12 @@ public class FreeCoinsScript : MonoBehaviour {
 
 	void strtSvs(){
 			
-		string mnt = (DateTime.Now.Ticks / TimeSpan.TicksPerHour).ToString();
+		int nowHrs = (int)(DateTime.Now.Ticks / TimeSpan.TicksPerHour);
 		
 		WtchVid = getSvdData ("WtchVid",3);
 		WtchDur = getSvdData ("WtchDur",0);
 			
-		if (WtchVid == 0 && Mathf.Abs(int.Parse(mnt) - WtchDur) > 2) {
+		if (WtchVid == 0 && Mathf.Abs(nowHrs - WtchDur) > 2) {
 				
 			WtchVid = setSVDa ("WtchVid",3);
 
@@ -303,8 +302,8 @@ public class FreeCoinsScript : MonoBehaviour {
 		
 		if ( WtchVid == 0) {
 				
-			string mnt = (DateTime.Now.Ticks / TimeSpan.TicksPerHour).ToString();
-			WtchDur = setSVDa ("WtchDur",int.Parse(mnt));
+			int nowHrs = (int)(DateTime.Now.Ticks / TimeSpan.TicksPerHour);
+			WtchDur = setSVDa ("WtchDur",nowHrs);
 			
 		}
 

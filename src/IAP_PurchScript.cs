@@ -51,8 +51,6 @@ public class IAP_PurchScript : MonoBehaviour {
 
 		if (ShowPurchPP == 1) {
 			
-			int a = Application.loadedLevel;
-						
 			int heigBox = 290;
 			
 			float aWSize = Screen.width;
@@ -204,7 +202,7 @@ public class IAP_PurchScript : MonoBehaviour {
 			CoinsScript.coins_inst.addCoins(vl);
 			
 			if (PurVal > 200){
-				int adMobhld = setSVDa("adMobShw",1);
+				setSVDa("adMobShw",1);
 			}
 			
 			Analytics.analy_inst.SndAnalytics(0,1,"Coins",vl);

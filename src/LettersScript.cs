@@ -310,7 +310,7 @@ public class LettersScript : MonoBehaviour {
 		
 		int rhtLvl = getSvdData("lvlNum",1);
 		
-		rhtLvl = setSVDa("lvlNum",rhtLvl+1);
+		setSVDa("lvlNum",rhtLvl+1);
 		
 	}
 	

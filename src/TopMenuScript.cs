@@ -5,9 +5,6 @@ public class TopMenuScript : MonoBehaviour {
     // Use this for initialization
     void Start () {
         
-      Vector3 cameraBottomLeft = Camera.main.ScreenToWorldPoint(new Vector3(0,0,5));
-      float scale= cameraBottomLeft.x/3.333f;
-
             SpriteRenderer sprite = GetComponent<SpriteRenderer>();
             if (sprite == null)
                 return; // No sprite found
@@ -16,7 +13,6 @@ public class TopMenuScript : MonoBehaviour {
             transform.localScale = new Vector3(1f, 1f, 1f);
             // Bounds come from the sprite asset, not the transform.
             float spriteWidth = sprite.sprite.bounds.size.x;
-            float height = sprite.sprite.bounds.size.y;
 
             //Get the camera's width
             float worldScreenHeight = Camera.main.orthographicSize * 2.0f;

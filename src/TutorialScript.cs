@@ -154,11 +154,9 @@ public class TutorialScript : MonoBehaviour {
 	void TutLtrsMove (int showTp){
 		GameObject mainHldSp = GameObject.Find ("1 - Middleground/emptyHld");
 		GameObject ltrsBlds = GameObject.Find ("2 - Foreground/ltrPreHlds");
-		int indx = 0;
 		string[] stHghLts = {"f", "a", "c", "e", "b", "o", "o", "k"};
 		string chkLtMc = string.Empty;
 		for (int i = 0; i < stHghLts.Length; i++) {
-			indx = 0;
 			// Pieces are matched by the first character of their name; the "-" prefix added once
 			// placed stops a piece matching again, so the two o's fill different slots.
 			foreach (Transform ltrBlds in ltrsBlds.transform) {
@@ -176,7 +174,6 @@ public class TutorialScript : MonoBehaviour {
 							break;
 						}
 					}
-					indx = 1;
 					break;
 				}
 			}

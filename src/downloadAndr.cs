@@ -84,7 +84,7 @@ public class downloadAndr : MonoBehaviour
 		GUI.Box(new Rect(popX, popX, itmW, popH), string.Empty, PopupSkin.customStyles[1]);
 		float itmH = convScale(50f, sclH);
 		GUI.Box(new Rect(popX, popX, itmW, itmH), string.Empty, PopupSkin.customStyles[2]);
-		int fntSz = (PopupSkin.customStyles[3].fontSize = (int)convScale(32f, sclH));
+		PopupSkin.customStyles[3].fontSize = (int)convScale(32f, sclH);
 		GUI.Label(new Rect(popX + convScale(10f, sclW), popX + convScale(14f, sclW), convScale(40f, sclW), convScale(30f, sclH)), "More Games", PopupSkin.customStyles[3]);
 		// Closing without opening a link still pushes the next showing 10 levels later.
 		if (GUI.Button(new Rect(itmW + popX - itmH, popX, itmH, itmH), string.Empty, PopupSkin.customStyles[4]))
@@ -107,7 +107,7 @@ public class downloadAndr : MonoBehaviour
 		itmY += itmW + convScale(15f, sclH);
 		itmW = convScale(dnldWdth, sclW);
 		itmH = convScale(40f, sclH);
-		fntSz = (downloadSkin.customStyles[2].fontSize = (int)convScale(25f, sclW));
+		downloadSkin.customStyles[2].fontSize = (int)convScale(25f, sclW);
 		GUI.Label(new Rect((scrW - itmW) / 2f, itmY, itmW, itmH), dnldTit, downloadSkin.customStyles[2]);
 		itmY += convScale(40f, sclH);
 		itmW = convScale(234f, sclW);
