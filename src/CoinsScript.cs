@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using System.Security.Cryptography;
-using Facebook.MiniJSON;
 
 /// <summary>
 /// Coin shop popup drawn with immediate-mode GUI; coin total lives in PlayerPrefs under "CoinsNum",

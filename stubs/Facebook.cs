@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK (FB and Facebook.MiniJSON), a sign-in service, so plain: it prints
+// Stand-in for the Facebook SDK (FB), a sign-in service, so plain: it prints
 // what would be posted or asked and calls back.
 using UnityEngine;
 
@@ -30,8 +30,4 @@ public static class FB {
 		Engine.Print ("Facebook: app request \"" + title + "\" \"" + message + "\"");
 		if (callback != null) callback (new FBResult ());
 	}
-}
-
-namespace Facebook.MiniJSON {
-	public static class Json { }
 }
