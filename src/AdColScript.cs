@@ -32,13 +32,13 @@ public class AdColScript : MonoBehaviour {
 		if (success && giveCoins == 1) {
 			giveCoins = 0;
 			CoinsScript.coins_inst.chngCoinsNum (5, 1);
-			int AttachVal = Application.loadedLevel;
-			if (AttachVal > 1) { // for lvlextrapp
+			int curLevel = Application.loadedLevel;
+			if (curLevel > 1) { // for lvlextrapp
 				int pPshwn = CoinsScript.coins_inst.chngFrqVids ();
 				if (pPshwn > 0) {
 					LevelsExtrapp.lvlextra_inst.ShowLvlExtPP (1, 2, pPshwn);
 				}
-			} else if (AttachVal == 1) { // for freecoins scene
+			} else if (curLevel == 1) { // for freecoins scene
 				int pPshwn = FreeCoinsScript.frCoins_inst.chngVidFrq ();
 				if (pPshwn > 0) {
 					ExtraPpScript.extrapps_inst.ShowExtPP (1, 2, pPshwn);

@@ -130,10 +130,10 @@ public class AlterBG : MonoBehaviour {
 	}
 	
 	 public void HandleAdLoaded(object sender, EventArgs args) {
-	 		int lvlRat = Application.loadedLevel;
+	 		int curLevel = Application.loadedLevel;
 	 		// Shown only after scene 1, before the correct-answer popup, and in the scene that
 	 		// created it.
-	 		if ((lvlRat > 1)&&(adchkCrct == 0)&&(tutLvl == lvlRat)) {
+	 		if ((curLevel > 1)&&(adchkCrct == 0)&&(tutLvl == curLevel)) {
       		bannerView.Show(); 
         }
     }

@@ -203,10 +203,10 @@ public class CorrectPop : MonoBehaviour {
 		}
 
 		
-		int t10m = getSvdData("adMobShw",0);
-		if (t10m == 1) 
+		int adFlg = getSvdData("adMobShw",0);
+		if (adFlg == 1) 
 		{
-				tshAd = t10m;
+				tshAd = adFlg;
 		}
 		return tshAd;
 	}

@@ -111,33 +111,33 @@ public class FreeCoinsScript : MonoBehaviour {
 				
 				//----- Watch Video
 
-				float vtxzWSize = convScale(20.0f,aWRsl);
-				float vtxzLSize = convScale(18.0f,aWRsl);
+				float itmWSize = convScale(20.0f,aWRsl);
+				float itmLSize = convScale(18.0f,aWRsl);
 				
 				cXPos = convScale(38.0f,aWRsl);
 				cHghBar = convScale(98.0f,aHRsl);
 								
-				GUI.Label(new Rect(cXPos,cHghBar,vtxzWSize,vtxzLSize),string.Empty,FreeCoinsSkin.customStyles[0]);
+				GUI.Label(new Rect(cXPos,cHghBar,itmWSize,itmLSize),string.Empty,FreeCoinsSkin.customStyles[0]);
 				
 				FtSize = (int)convScale(20.0f,aWRsl);
 				
 				FreeCoinsSkin.customStyles[1].fontSize = FtSize;
 
-				float vhxzWSize = convScale(66.0f,aWRsl);
-				float vhxzLSize = convScale(50.0f,aWRsl);
-				float vhxzHSize = convScale(20.0f,aWRsl);
+				float txtXPos = convScale(66.0f,aWRsl);
+				float txtWSize = convScale(50.0f,aWRsl);
+				float txtHSize = convScale(20.0f,aWRsl);
 
 				cHghBar = cHghBar+convScale(2.0f,aHRsl);
 				
-				GUI.Label(new Rect(vhxzWSize,cHghBar,vhxzLSize,vhxzHSize),"Watch Video",FreeCoinsSkin.customStyles[1]);
+				GUI.Label(new Rect(txtXPos,cHghBar,txtWSize,txtHSize),"Watch Video",FreeCoinsSkin.customStyles[1]);
 				
-				float wtxzWSize = convScale(78.0f,aWRsl);
-				float wtxzLSize = convScale(27.0f,aWRsl);
-				float wtxzHSize = convScale(205.0f,aWRsl);
+				float btnWSize = convScale(78.0f,aWRsl);
+				float btnLSize = convScale(27.0f,aWRsl);
+				float btnXPos = convScale(205.0f,aWRsl);
 				
 				cHghBar = cHghBar - convScale(7.0f,aHRsl);
 
-				if (WtchVid > 0 && GUI.Button(new Rect(wtxzHSize,cHghBar,wtxzWSize,wtxzLSize),string.Empty,FreeCoinsSkin.customStyles[2])) {
+				if (WtchVid > 0 && GUI.Button(new Rect(btnXPos,cHghBar,btnWSize,btnLSize),string.Empty,FreeCoinsSkin.customStyles[2])) {
 				
 					ShowAdcolVid();
 
@@ -153,15 +153,15 @@ public class FreeCoinsScript : MonoBehaviour {
 				
 				cHghBar = cHghBar + convScale(20.0f,aHRsl);
 				
-				GUI.Label(new Rect(cXPos,cHghBar,vtxzWSize,vtxzLSize),string.Empty,FreeCoinsSkin.customStyles[6]);
+				GUI.Label(new Rect(cXPos,cHghBar,itmWSize,itmLSize),string.Empty,FreeCoinsSkin.customStyles[6]);
 				
 				cHghBar = cHghBar + convScale(4.0f,aHRsl);
 				
-				GUI.Label(new Rect(vhxzWSize,cHghBar,vhxzLSize, vhxzHSize),"Tweet the App",FreeCoinsSkin.customStyles[1]);
+				GUI.Label(new Rect(txtXPos,cHghBar,txtWSize, txtHSize),"Tweet the App",FreeCoinsSkin.customStyles[1]);
 				
 				cHghBar = cHghBar - convScale(6.0f,aHRsl);
 				
-				if (TwtApp == 0 && GUI.Button(new Rect(wtxzHSize,cHghBar,wtxzWSize,wtxzLSize),string.Empty,FreeCoinsSkin.customStyles[3])) {
+				if (TwtApp == 0 && GUI.Button(new Rect(btnXPos,cHghBar,btnWSize,btnLSize),string.Empty,FreeCoinsSkin.customStyles[3])) {
 					
 					Debug.Log(TwtApp);
 					
@@ -191,20 +191,20 @@ public class FreeCoinsScript : MonoBehaviour {
 				
 				GUI.Label(new Rect(cYPos,cHghBar,cWSize,1),string.Empty,PopupSkin.customStyles[15]);
 				
-				vtxzWSize = convScale(21.0f,aWRsl);
-				vtxzLSize = convScale(21.0f,aWRsl);
+				itmWSize = convScale(21.0f,aWRsl);
+				itmLSize = convScale(21.0f,aWRsl);
 				
 				cHghBar = cHghBar + convScale(20.0f,aHRsl);
 				
-				GUI.Label(new Rect(cXPos,cHghBar,vtxzWSize,vtxzLSize),string.Empty,PopupSkin.customStyles[12]);
+				GUI.Label(new Rect(cXPos,cHghBar,itmWSize,itmLSize),string.Empty,PopupSkin.customStyles[12]);
 				
 				cHghBar = cHghBar + convScale(4.0f,aHRsl);
 				
-				GUI.Label(new Rect(vhxzWSize,cHghBar,vhxzLSize, vhxzHSize),"Share the App",FreeCoinsSkin.customStyles[1]);
+				GUI.Label(new Rect(txtXPos,cHghBar,txtWSize, txtHSize),"Share the App",FreeCoinsSkin.customStyles[1]);
 				
 				cHghBar = cHghBar - convScale(6.0f,aHRsl);
 				
-				if (shrApp == 0 && GUI.Button(new Rect(wtxzHSize,cHghBar,wtxzWSize,wtxzLSize),string.Empty,FreeCoinsSkin.customStyles[3])) {
+				if (shrApp == 0 && GUI.Button(new Rect(btnXPos,cHghBar,btnWSize,btnLSize),string.Empty,FreeCoinsSkin.customStyles[3])) {
 					
 					dlStr = "shrApp";
 					dlVal = 1;
@@ -222,12 +222,12 @@ public class FreeCoinsScript : MonoBehaviour {
 				
 				GUI.Label(new Rect(cYPos,cHghBar,cWSize,1),string.Empty,PopupSkin.customStyles[15]);
 				
-				vtxzWSize = convScale(245.0f,aWRsl);
-				vtxzLSize = convScale(40.0f,aWRsl);
+				itmWSize = convScale(245.0f,aWRsl);
+				itmLSize = convScale(40.0f,aWRsl);
 				
 				cHghBar = cHghBar + convScale(13.0f,aHRsl);
 				
-				if (GUI.Button(new Rect(cXPos,cHghBar,vtxzWSize,vtxzLSize),string.Empty,PopupSkin.customStyles[14])) {
+				if (GUI.Button(new Rect(cXPos,cHghBar,itmWSize,itmLSize),string.Empty,PopupSkin.customStyles[14])) {
 					
 					ShowfrCoins = 0;
 					CoinsScript.coins_inst.ShowCoinsPP(1);

@@ -165,16 +165,16 @@ public class LettersScript : MonoBehaviour {
 				if (hitName.IndexOf("fb") == -1 && hitName.IndexOf("hint") == -1 ){
 					
 					GameObject hld = GameObject.Find("1 - Middleground/emptyHld");
-					int mewpll = 0;
-					int indxpll = 0;
+					int mvBack = 0;
+					int bckIndx = 0;
 					
 					if (hitName.Substring(0,1) == "-"){
 						hld = GameObject.Find("2 - Foreground/letterHld");
 						ltrPrnt = GameObject.Find("2 - Foreground/ltrPreHlds");
-						mewpll = 1;
+						mvBack = 1;
 						
 						hitName = hitName.Substring(2,hitName.Length - 2);
-						indxpll = int.Parse(hitName);
+						bckIndx = int.Parse(hitName);
 					}
 					
 					int psL = 0;
@@ -182,7 +182,7 @@ public class LettersScript : MonoBehaviour {
 				
 					foreach (Transform emptyposs_ in hld.transform){
 						
-						if (mewpll == 0){
+						if (mvBack == 0){
 						
 							if (emptyposs_.gameObject.renderer.enabled) {
 								
@@ -203,7 +203,7 @@ public class LettersScript : MonoBehaviour {
 					
 						} else {
 							
-							if (psL == indxpll){
+							if (psL == bckIndx){
 								
 								hitName = hit.transform.name;
 								hit.transform.name = hitName.Substring(1,hitName.Length - 1);

@@ -4,10 +4,10 @@ public class TopPosition : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-      Vector3 topLeft =  Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
+      Vector3 topRight =  Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
 
       // A right edge at world x 3.33 gives scale 1; at 6.66 the x position doubles.
-      float scale= topLeft.x/3.33f;
+      float scale= topRight.x/3.33f;
       Vector3 Trans = transform.position;
       transform.position = new Vector3(Trans.x*scale,Trans.y,Trans.z);  
 	}

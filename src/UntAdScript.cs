@@ -50,15 +50,15 @@ public class UntAdScript : MonoBehaviour {
 		if (VidRes == "Finished" && giveCoins == 1) {
 			giveCoins = 0;
 			CoinsScript.coins_inst.chngCoinsNum (5, 1);
-			int AttachVal = Application.loadedLevel;
+			int curLevel = Application.loadedLevel;
 			// Scene index selects the follow-up popup: above 1 is a level scene, 1 is the free
 			// coins scene.
-			if (AttachVal > 1) { // for lvlextrapp
+			if (curLevel > 1) { // for lvlextrapp
 				int pPshwn = CoinsScript.coins_inst.chngFrqVids ();
 				if (pPshwn > 0) {
 					LevelsExtrapp.lvlextra_inst.ShowLvlExtPP (1, 2, pPshwn);
 				}
-			} else if (AttachVal == 1) { // for freecoins scene
+			} else if (curLevel == 1) { // for freecoins scene
 				int pPshwn = FreeCoinsScript.frCoins_inst.chngVidFrq ();
 				if (pPshwn > 0) {
 					ExtraPpScript.extrapps_inst.ShowExtPP (1, 2, pPshwn);

@@ -198,17 +198,17 @@ public class downloadAndr : MonoBehaviour
 		}
 	}
 
-	private void dnldSetStr(int dnTupe)
+	private void dnldSetStr(int dnType)
 	{
-		DnldCurn = dnTupe;
-		if (dnTupe == 1)
+		DnldCurn = dnType;
+		if (dnType == 1)
 		{
 			dnldTit = "Guess Celebrity Mashup!";
 			dnldLnk = "market://details?id=com.zalbemex.guesscelebritymashup";
 			dnldWdth = 245f;
 			DnldImg = 3;
 		}
-		else if (dnTupe == 2)
+		else if (dnType == 2)
 		{
 			dnldTit = "Chicken Roll";
 			dnldLnk = "market://details?id=com.zalbemex.chickenroll4";
