@@ -5,7 +5,7 @@ public class LettersScript : MonoBehaviour {
 
 	public static LettersScript letter_inst;
 	
-	GameObject[] LetterHold = new GameObject[18];
+	GameObject[] LetterHold = new GameObject[SIZEARR];
 	const int SIZEARR = 18;
 	
 	public GameObject[] TopPic;
