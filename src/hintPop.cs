@@ -70,9 +70,9 @@ public static hintPop hint_inst;
 	    	GUI.Box(new Rect(st_ps,st_ps,pp_wth,pp_hth),"",PopupSkin.customStyles[1]);
 	    	
 	    	//Header
-	    	float etWth = convScale(50.0f,o_hth);
+	    	float hdrHgt = convScale(50.0f,o_hth);
 	    	
-	    	GUI.Box(new Rect(st_ps,st_ps,pp_wth,etWth),"",PopupSkin.customStyles[2]);	    	
+	    	GUI.Box(new Rect(st_ps,st_ps,pp_wth,hdrHgt),"",PopupSkin.customStyles[2]);	    	
 	    	
 			int fsNow = (int)(convScale(43.0f,o_hth));	
 			// The size is written into the shared skin style on every call, so anything else
@@ -80,34 +80,34 @@ public static hintPop hint_inst;
 			PopupSkin.customStyles[3].fontSize = fsNow;	  	
     	    GUI.Label(new Rect(st_ps+convScale(10.0f,o_wth),st_ps+convScale(10.0f,o_wth),convScale(40.0f,o_wth),convScale(30.0f,o_hth)),"Hints",PopupSkin.customStyles[3]);
     	
-	    	if(GUI.Button(new Rect(pp_wth+st_ps-etWth,st_ps,etWth,etWth),"",PopupSkin.customStyles[4]))
+	    	if(GUI.Button(new Rect(pp_wth+st_ps-hdrHgt,st_ps,hdrHgt,hdrHgt),"",PopupSkin.customStyles[4]))
 	    	{
 	    		ShowHnts = 0;
 	    	}
 
 			
 			//Various Hints    	
-			etWth = etWth + st_ps;
+			hdrHgt = hdrHgt + st_ps;
 			float gapNow = convScale(15.0f,o_wth);
 			float gapCl = convScale(23.0f,o_wth);
 			float havw = convScale(20.0f,o_wth);    	
 			
 			//Hint One
-			float line_yps = etWth + gapCl + convScale(40.0f,o_hth);				
+			float line_yps = hdrHgt + gapCl + convScale(40.0f,o_hth);				
 			
 			GUI.Label(new Rect(st_ps,line_yps,pp_wth,1.0f),"",PopupSkin.customStyles[15]);
-			GUI.Label(new Rect(st_ps+gapNow,etWth+gapCl,havw,havw),"",PopupSkin.customStyles[5]);
+			GUI.Label(new Rect(st_ps+gapNow,hdrHgt+gapCl,havw,havw),"",PopupSkin.customStyles[5]);
 	
 			float strPs = gapNow + convScale(25.0f,o_wth);
 			fsNow = (int)(convScale(20.0f,o_wth));	
 			PopupSkin.customStyles[6].fontSize = fsNow;							
-    	    GUI.Label(new Rect(st_ps+strPs,etWth+gapCl,havw,havw),"Remove Letters",PopupSkin.customStyles[6]);
+    	    GUI.Label(new Rect(st_ps+strPs,hdrHgt+gapCl,havw,havw),"Remove Letters",PopupSkin.customStyles[6]);
     	    
 			float butWdh = convScale(60.0f,o_wth);
 			float butWdhCl = convScale(12.0f,o_wth);
 			float butHth  = convScale(26.0f,o_wth);
     	    
-	    	if(GUI.Button(new Rect(pp_wth-butWdh+butWdhCl,etWth+gapCl,butWdh,butHth),"",PopupSkin.customStyles[7]))
+	    	if(GUI.Button(new Rect(pp_wth-butWdh+butWdhCl,hdrHgt+gapCl,butWdh,butHth),"",PopupSkin.customStyles[7]))
 	    	{
 	    		ShowHnts = 0;
 	    		ChsHints(2);
@@ -117,15 +117,15 @@ public static hintPop hint_inst;
 
 	    	gapCl = gapCl + (2*convScale(31.0f,o_hth));
 			
-			line_yps = etWth + gapCl + convScale(40.0f,o_hth);	
+			line_yps = hdrHgt + gapCl + convScale(40.0f,o_hth);	
 					
 			GUI.Label(new Rect(st_ps,line_yps,pp_wth,1.0f),"",PopupSkin.customStyles[15]);
-			GUI.Label(new Rect(st_ps+gapNow,etWth+gapCl,havw,havw),"",PopupSkin.customStyles[8]);
-			GUI.Label(new Rect(st_ps+strPs,etWth+gapCl,havw,havw),"Reveal a Letter",PopupSkin.customStyles[6]);
+			GUI.Label(new Rect(st_ps+gapNow,hdrHgt+gapCl,havw,havw),"",PopupSkin.customStyles[8]);
+			GUI.Label(new Rect(st_ps+strPs,hdrHgt+gapCl,havw,havw),"Reveal a Letter",PopupSkin.customStyles[6]);
 		
 			
 
-	    	if(GUI.Button(new Rect(pp_wth-butWdh+butWdhCl,etWth+gapCl,butWdh,butHth),"",PopupSkin.customStyles[9]))
+	    	if(GUI.Button(new Rect(pp_wth-butWdh+butWdhCl,hdrHgt+gapCl,butWdh,butHth),"",PopupSkin.customStyles[9]))
 	    	{
 	    		ShowHnts = 0;
 	    		ChsHints(1);
@@ -133,16 +133,16 @@ public static hintPop hint_inst;
 			//Hint Three
 	    	gapCl = gapCl + (2*convScale(31.0f,o_hth));
 			
-			line_yps = etWth + gapCl + convScale(40.0f,o_hth);	
+			line_yps = hdrHgt + gapCl + convScale(40.0f,o_hth);	
 					
 			GUI.Label(new Rect(st_ps,line_yps,pp_wth,1.0f),"",PopupSkin.customStyles[15]);
-			GUI.Label(new Rect(st_ps+gapNow,etWth+gapCl,havw,havw),"",PopupSkin.customStyles[10]);
+			GUI.Label(new Rect(st_ps+gapNow,hdrHgt+gapCl,havw,havw),"",PopupSkin.customStyles[10]);
 			
-			GUI.Label(new Rect(st_ps+strPs,etWth+gapCl,havw,havw),"Skip Photo",PopupSkin.customStyles[6]);
+			GUI.Label(new Rect(st_ps+strPs,hdrHgt+gapCl,havw,havw),"Skip Photo",PopupSkin.customStyles[6]);
 			
 						
 			
-	    	if(GUI.Button(new Rect(pp_wth-butWdh+butWdhCl,etWth+gapCl,butWdh,butHth),"",PopupSkin.customStyles[11]))
+	    	if(GUI.Button(new Rect(pp_wth-butWdh+butWdhCl,hdrHgt+gapCl,butWdh,butHth),"",PopupSkin.customStyles[11]))
 	    	{
 	    		ShowHnts = 0;
 	    		ChsHints(3);
@@ -151,16 +151,16 @@ public static hintPop hint_inst;
 			//Hint Four		
 	    	gapCl = gapCl + (2*convScale(31.0f,o_hth));
 			
-			line_yps = etWth + gapCl + convScale(40.0f,o_hth);	
+			line_yps = hdrHgt + gapCl + convScale(40.0f,o_hth);	
 			
 			GUI.Label(new Rect(st_ps,line_yps,pp_wth,1.0f),"",PopupSkin.customStyles[15]);
 			
-			GUI.Label(new Rect(st_ps+gapNow,etWth+gapCl,havw,havw),"",PopupSkin.customStyles[12]);
+			GUI.Label(new Rect(st_ps+gapNow,hdrHgt+gapCl,havw,havw),"",PopupSkin.customStyles[12]);
 			
-			GUI.Label(new Rect(st_ps+strPs,etWth+gapCl,havw,havw),"Ask Friends",PopupSkin.customStyles[6]);
+			GUI.Label(new Rect(st_ps+strPs,hdrHgt+gapCl,havw,havw),"Ask Friends",PopupSkin.customStyles[6]);
 			
 				    	
-	    	if(GUI.Button(new Rect(pp_wth-butWdh+butWdhCl,etWth+gapCl,butWdh,butHth),"",PopupSkin.customStyles[13]))
+	    	if(GUI.Button(new Rect(pp_wth-butWdh+butWdhCl,hdrHgt+gapCl,butWdh,butHth),"",PopupSkin.customStyles[13]))
 	    	{
 	    		dlIndx = 1;
 	    		tmLft = Time.realtimeSinceStartup;
@@ -175,7 +175,7 @@ public static hintPop hint_inst;
             float butWdthG = convScale(242.0f, o_wth);
             float butLgHt = convScale(40.0f, o_wth);
 
-            if (GUI.Button(new Rect(st_ps + gapNow, etWth + gapCl, butWdthG, butLgHt), "", PopupSkin.customStyles[14]))
+            if (GUI.Button(new Rect(st_ps + gapNow, hdrHgt + gapCl, butWdthG, butLgHt), "", PopupSkin.customStyles[14]))
             {
                 ShowHnts = 0;
                 CoinsScript.coins_inst.ShowCoinsPP(1);
